@@ -63,7 +63,7 @@ namespace StreamGuard1.service
                 lastNotificationStreamServer[mediaPlayer.JobItem.ServerName] = DateTime.Now;
                 
             }
-            else if (ts.TotalSeconds <= configuration.AlertSettings.MinimumIntervalNotification)
+            else if (ts.TotalSeconds <= (configuration.AlertSettings.MinimumIntervalNotification * 60))
             {
                 LogService.logDebug("Not sending email alert because a notification was recently sent for this stream server [" + mediaPlayer.JobItem.ServerName + "].");
             }

@@ -38,12 +38,11 @@ namespace StreamGuard1.service
                 SanityCheck sanityCheck = new SanityCheck();
                 sanityCheck.Hostname = host;
 
-                IPAddress[] ipAddresses = PingUtility.nameServerLookup(host);
-
                 //perform a ping
                 PingTimeResult pingResult = new PingTimeResult();
                 try
                 {
+                    IPAddress[] ipAddresses = PingUtility.nameServerLookup(host);
                     pingResult.addResults(PingUtility.getPingTimes(ipAddresses[0], PING_TIMES));
                     
                     sanityCheck.Pass = true;
