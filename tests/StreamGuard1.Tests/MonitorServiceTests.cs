@@ -1,0 +1,129 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using log4net.Config;
+using StreamGuard1.model.configuration;
+using StreamGuard1.service;
+using Xunit;
+
+namespace StreamGuard1.Tests
+{
+    public class MonitorServiceTests
+    {
+        internal static int freePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void ARoundRecordsOkAndErrAndLogsTheIncident()
+        {
+            string directory = AppDomain.CurrentDomain.BaseDirectory;
+            XmlConfigurator.Configure(new FileInfo(Path.Combine(directory, "StreamGuard1.exe.config")));
+            Configuration configuration = ConfigurationTests.shipped();
+            configuration.GeneralSettings.TestDuration = 1;
+            configuration.AlertSettings.AlertEnabled = false;
+            int port = freePort();
+            StreamServer local = configuration.StreamSettings.getServer("Local");
+            local.ServerFqdn = "127.0.0.1:" + port;
+            // Sports moves to a server whose port has nothing on it
+            Channel sports = configuration.StreamSettings.getChannel("Sports");
+            StreamServer down = new StreamServer();
+            down.ServerName = "Down";
+            down.ServerFqdn = "127.0.0.1:" + freePort();
+            local.ChannelList.Remove(sports);
+            down.ChannelList.Add(sports);
+            sports.Owner = down;
+            configuration.StreamSettings.streamServers.Add(down);
+
+            HttpListener stream = new HttpListener();
+            stream.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            stream.Start();
+            new Thread(() =>
+            {
+                while (stream.IsListening)
+                {
+                    try { stream.GetContext().Response.Close(); } catch (Exception) { }
+                }
+            }).Start();
+            try
+            {
+                new MonitorService(configuration).runRound();
+            }
+            finally
+            {
+                stream.Close();
+            }
+
+            Channel news = configuration.StreamSettings.getChannel("News");
+            Assert.Equal("OK", news.getProtocol("mms").Status);
+            Assert.Equal("OK", news.getProtocol("http").Status);
+            Assert.Equal("ERR", sports.getProtocol("http").Status);
+            Assert.Equal(DateTime.Today, sports.getProtocol("http").LastChecked.Date);
+            Assert.Equal("N/A", news.getProtocol("rtspt").Status);
+            using (StreamReader reader = new StreamReader(new FileStream(Path.Combine(directory, "logs", "incidents.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                Assert.Contains("(" + sports.getProtocol("http").getFullUrl() + ").  Server: Down. Channel: Sports", reader.ReadToEnd());
+            }
+        }
+
+        [Fact]
+        public void AlertsGoToEnabledContactsOnDownAndRecovery()
+        {
+            string maildir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Process smtp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox " + maildir) { UseShellExecute = false });
+            try
+            {
+                for (int i = 0; !Directory.Exists(Path.Combine(maildir, "new")) && i < 100; i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Thread.Sleep(500);
+                Configuration configuration = ConfigurationTests.shipped();
+                configuration.GeneralSettings.TestDuration = 0;
+                int port = freePort();
+                configuration.StreamSettings.getServer("Local").ServerFqdn = "127.0.0.1:" + port;
+                configuration.StreamSettings.deleteChannel("Sports");
+                configuration.StreamSettings.getChannel("News").getProtocol("http").ProtocolEnabled = false;
+                Contact disabled = new Contact();
+                disabled.ContactEmailAddress = "disabled@localhost";
+                configuration.AlertSettings.ContactList.Add(disabled);
+                MonitorService monitor = new MonitorService(configuration);
+                TcpListener stream = new TcpListener(IPAddress.Loopback, port);
+                Func<string[]> mails = () => Array.ConvertAll(Directory.GetFiles(Path.Combine(maildir, "new")), File.ReadAllText);
+
+                monitor.runRound();
+                string mail = Assert.Single(mails());
+                Assert.Contains("Subject: Stream down: News on Local", mail);
+                Assert.Contains("To: operator@localhost", mail);
+                Assert.DoesNotContain("disabled@localhost", mail);
+
+                stream.Start();
+                monitor.runRound();
+                Assert.Contains(mails(), m => m.Contains("Subject: [RECOVERED] - Stream down: News on Local"));
+
+                // down again within minimumIntervalNotification
+                stream.Stop();
+                monitor.runRound();
+                Assert.Equal(2, mails().Length);
+
+                configuration.AlertSettings.AlertEnabled = false;
+                stream.Start();
+                monitor.runRound();
+                stream.Stop();
+                Assert.Equal(2, mails().Length);
+            }
+            finally
+            {
+                smtp.Kill();
+            }
+        }
+    }
+}
