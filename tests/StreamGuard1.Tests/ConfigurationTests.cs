@@ -8,10 +8,13 @@ namespace StreamGuard1.Tests
 {
     public class ConfigurationTests
     {
+        // the tests run in the test host's own AppDomain, so the program's files are found beside this assembly
+        internal static readonly string directory = Path.GetDirectoryName(typeof(ConfigurationTests).Assembly.Location);
+
         internal static Configuration shipped()
         {
             string file = Path.GetTempFileName();
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configuration.xml"), file, true);
+            File.Copy(Path.Combine(directory, "configuration.xml"), file, true);
             return new Configuration(file);
         }
 
@@ -19,7 +22,7 @@ namespace StreamGuard1.Tests
         public void ConfigurationSavesAndLoadsAgainWithEverySection()
         {
             string file = Path.GetTempFileName();
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configuration.xml"), file, true);
+            File.Copy(Path.Combine(directory, "configuration.xml"), file, true);
             new Configuration(file).save();
             string saved = File.ReadAllText(file);
             Configuration configuration = new Configuration(file);

@@ -4,6 +4,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using log4net;
+using log4net.Appender;
 using log4net.Config;
 using StreamGuard1.model.configuration;
 using StreamGuard1.service;
@@ -25,8 +27,7 @@ namespace StreamGuard1.Tests
         [Fact]
         public void ARoundRecordsOkAndErrAndLogsTheIncident()
         {
-            string directory = AppDomain.CurrentDomain.BaseDirectory;
-            XmlConfigurator.Configure(new FileInfo(Path.Combine(directory, "StreamGuard1.exe.config")));
+            XmlConfigurator.Configure(new FileInfo(Path.Combine(ConfigurationTests.directory, "StreamGuard1.exe.config")));
             Configuration configuration = ConfigurationTests.shipped();
             configuration.GeneralSettings.TestDuration = 1;
             configuration.AlertSettings.AlertEnabled = false;
@@ -52,7 +53,7 @@ namespace StreamGuard1.Tests
                 {
                     try { stream.GetContext().Response.Close(); } catch (Exception) { }
                 }
-            }).Start();
+            }) { IsBackground = true }.Start();
             try
             {
                 new MonitorService(configuration).runRound();
@@ -68,7 +69,10 @@ namespace StreamGuard1.Tests
             Assert.Equal("ERR", sports.getProtocol("http").Status);
             Assert.Equal(DateTime.Today, sports.getProtocol("http").LastChecked.Date);
             Assert.Equal("N/A", news.getProtocol("rtspt").Status);
-            using (StreamReader reader = new StreamReader(new FileStream(Path.Combine(directory, "logs", "incidents.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            // the incident logger writes to a file of its own, where the program's config file puts it
+            IAppender[] appenders = LogManager.GetLogger("StreamExceptionIncidentToFile").Logger.Repository.GetAppenders();
+            string incidents = ((FileAppender)Array.Find(appenders, appender => appender.Name == "IncidentFile")).File;
+            using (StreamReader reader = new StreamReader(new FileStream(incidents, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
                 Assert.Contains("(" + sports.getProtocol("http").getFullUrl() + ").  Server: Down. Channel: Sports", reader.ReadToEnd());
             }
@@ -123,6 +127,7 @@ namespace StreamGuard1.Tests
             finally
             {
                 smtp.Kill();
+                smtp.WaitForExit();
             }
         }
     }
