@@ -20,10 +20,6 @@ namespace StreamGuard1.model
             {
                 return serverName;
             }
-            set
-            {
-                serverName = value;
-            }
         }
 
         public string ChannelName
@@ -31,10 +27,6 @@ namespace StreamGuard1.model
             get
             {
                 return channelName;
-            }
-            set
-            {
-                channelName = value;
             }
         }
 
@@ -44,10 +36,6 @@ namespace StreamGuard1.model
             {
                 return protocol;
             }
-            set
-            {
-                protocol = value;
-            }
         }
 
         public string Url
@@ -55,10 +43,6 @@ namespace StreamGuard1.model
             get
             {
                 return url;
-            }
-            set
-            {
-                url = value;
             }
         }
 

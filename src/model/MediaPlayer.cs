@@ -31,10 +31,6 @@ namespace StreamGuard1.model
             {
                 return player;
             }
-            set
-            {
-                player = value;
-            }
         }
 
         #endregion

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Xml;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
@@ -35,14 +36,13 @@ namespace StreamGuard1.Tests
             StreamServer local = configuration.StreamSettings.getServer("Local");
             local.ServerFqdn = "127.0.0.1:" + port;
             // Sports moves to a server whose port has nothing on it
-            Channel sports = configuration.StreamSettings.getChannel("Sports");
-            StreamServer down = new StreamServer();
+            StreamServer down = new StreamServer(local.toXml(new XmlDocument()).ChildNodes);
+            configuration.StreamSettings.deleteChannel("Sports");
+            down.ChannelList.RemoveAt(0);
             down.ServerName = "Down";
             down.ServerFqdn = "127.0.0.1:" + freePort();
-            local.ChannelList.Remove(sports);
-            down.ChannelList.Add(sports);
-            sports.Owner = down;
             configuration.StreamSettings.streamServers.Add(down);
+            Channel sports = configuration.StreamSettings.getChannel("Sports");
 
             HttpListener stream = new HttpListener();
             stream.Prefixes.Add("http://127.0.0.1:" + port + "/");

@@ -69,11 +69,6 @@ namespace StreamGuard1.model.configuration
 
         #region Constructors
 
-        public StreamServer()
-        {
-            channelList = new ArrayList();
-        }
-
         public StreamServer(XmlNodeList nodeList)
         {
             channelList = new ArrayList();
