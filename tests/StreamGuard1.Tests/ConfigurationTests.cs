@@ -11,18 +11,23 @@ namespace StreamGuard1.Tests
         // the tests run in the test host's own AppDomain, so the program's files are found beside this assembly
         internal static readonly string directory = Path.GetDirectoryName(typeof(ConfigurationTests).Assembly.Location);
 
-        internal static Configuration shipped()
+        // a copy of the shipped configuration file, so that a test may save it
+        private static string shippedFile()
         {
             string file = Path.GetTempFileName();
             File.Copy(Path.Combine(directory, "configuration.xml"), file, true);
-            return new Configuration(file);
+            return file;
+        }
+
+        internal static Configuration shipped()
+        {
+            return new Configuration(shippedFile());
         }
 
         [Fact]
         public void ConfigurationSavesAndLoadsAgainWithEverySection()
         {
-            string file = Path.GetTempFileName();
-            File.Copy(Path.Combine(directory, "configuration.xml"), file, true);
+            string file = shippedFile();
             new Configuration(file).save();
             string saved = File.ReadAllText(file);
             Configuration configuration = new Configuration(file);
