@@ -51,16 +51,17 @@ namespace StreamGuard1.service
                 string subject = replaceTags(configuration.AlertSettings.Subject, mediaPlayer);
                 string body = replaceTags(configuration.AlertSettings.MessageBody, mediaPlayer);
                 
-                sendMessage(
+                if (sendMessage(
                     configuration.AlertSettings.SmtpServer,
                     to,
                     new MailAddress(configuration.AlertSettings.FromAddress),
                     subject,
                     body,
                     configuration.AlertSettings.SmtpUsername,
-                    configuration.AlertSettings.SmtpPassword);
-
-                lastNotificationStreamServer[mediaPlayer.JobItem.ServerName] = DateTime.Now;
+                    configuration.AlertSettings.SmtpPassword))
+                {
+                    lastNotificationStreamServer[mediaPlayer.JobItem.ServerName] = DateTime.Now;
+                }
                 
             }
             else if (ts.TotalSeconds <= (configuration.AlertSettings.MinimumIntervalNotification * 60))
@@ -100,7 +101,7 @@ namespace StreamGuard1.service
             return str;
         }
 
-        private void sendMessage(string smtpServer,  MailAddressCollection to, MailAddress from, string subject, string body, string smtpUsername, string smtpPassword)
+        private bool sendMessage(string smtpServer,  MailAddressCollection to, MailAddress from, string subject, string body, string smtpUsername, string smtpPassword)
         {
 
 
@@ -125,6 +126,7 @@ namespace StreamGuard1.service
                         System.Net.NetworkCredential credential = new System.Net.NetworkCredential(smtpUsername, smtpPassword);
                         client.UseDefaultCredentials = false;
                         client.Credentials = credential; ;
+                        client.EnableSsl = true;
                         LogService.logDebug("Sending alert with SMTP AUTH enabled.");
                     }
                     else
@@ -134,12 +136,14 @@ namespace StreamGuard1.service
 
                     client.Send(message);
                     LogService.logInfo("Email has been successfully sent.");
+                    return true;
                 }
                 catch (SmtpException ex)
                 {
                     LogService.logError("Exception in trying to send email alerts.", ex);
                 }
             }
+            return false;
         }
     }
 }

@@ -45,6 +45,11 @@ namespace StreamGuard1.Tests
             Assert.Equal("127.0.0.1", configuration.NetworkCheckSettings.HostList[0]);
             Assert.Equal(8080, configuration.HtmlResultsSettings.HttpServerPort);
 
+            // a port above 32767 loads again
+            configuration.HtmlResultsSettings.HttpServerPort = 40000;
+            configuration.save();
+            Assert.Equal(40000, new Configuration(file).HtmlResultsSettings.HttpServerPort);
+
             // a section missing from the file keeps its defaults
             File.WriteAllText(file, "<application/>");
             configuration = new Configuration(file);

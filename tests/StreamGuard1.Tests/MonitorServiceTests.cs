@@ -81,6 +81,24 @@ namespace StreamGuard1.Tests
         [Fact]
         public void AlertsGoToEnabledContactsOnDownAndRecovery()
         {
+            Configuration configuration = ConfigurationTests.shipped();
+            configuration.GeneralSettings.TestDuration = 0;
+            int port = freePort();
+            configuration.StreamSettings.getServer("Local").ServerFqdn = "127.0.0.1:" + port;
+            configuration.StreamSettings.deleteChannel("Sports");
+            configuration.StreamSettings.getChannel("News").getProtocol("http").ProtocolEnabled = false;
+            Contact disabled = new Contact();
+            disabled.ContactEmailAddress = "disabled@localhost";
+            configuration.AlertSettings.ContactList.Add(disabled);
+            MonitorService monitor = new MonitorService(configuration);
+            TcpListener stream = new TcpListener(IPAddress.Loopback, port);
+
+            // no SMTP server yet: these alerts fail, and the failed down alert does not hold back the next one
+            monitor.runRound();
+            stream.Start();
+            monitor.runRound();
+            stream.Stop();
+
             string maildir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Process smtp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox " + maildir) { UseShellExecute = false });
             try
@@ -90,17 +108,6 @@ namespace StreamGuard1.Tests
                     Thread.Sleep(100);
                 }
                 Thread.Sleep(500);
-                Configuration configuration = ConfigurationTests.shipped();
-                configuration.GeneralSettings.TestDuration = 0;
-                int port = freePort();
-                configuration.StreamSettings.getServer("Local").ServerFqdn = "127.0.0.1:" + port;
-                configuration.StreamSettings.deleteChannel("Sports");
-                configuration.StreamSettings.getChannel("News").getProtocol("http").ProtocolEnabled = false;
-                Contact disabled = new Contact();
-                disabled.ContactEmailAddress = "disabled@localhost";
-                configuration.AlertSettings.ContactList.Add(disabled);
-                MonitorService monitor = new MonitorService(configuration);
-                TcpListener stream = new TcpListener(IPAddress.Loopback, port);
                 Func<string[]> mails = () => Array.ConvertAll(Directory.GetFiles(Path.Combine(maildir, "new")), File.ReadAllText);
 
                 monitor.runRound();
@@ -129,6 +136,46 @@ namespace StreamGuard1.Tests
                 smtp.Kill();
                 smtp.WaitForExit();
             }
+        }
+
+        [Fact]
+        public void SmtpAuthStartsTlsBeforeSendingTheCredentials()
+        {
+            Configuration configuration = ConfigurationTests.shipped();
+            configuration.GeneralSettings.TestDuration = 0;
+            configuration.StreamSettings.getServer("Local").ServerFqdn = "127.0.0.1:" + freePort();
+            configuration.StreamSettings.deleteChannel("Sports");
+            configuration.StreamSettings.getChannel("News").getProtocol("http").ProtocolEnabled = false;
+            configuration.AlertSettings.SmtpUsername = "operator";
+            configuration.AlertSettings.SmtpPassword = "secret";
+            TcpListener smtp = new TcpListener(IPAddress.Loopback, 25);
+            smtp.Start();
+            string command = null;
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient client = smtp.AcceptTcpClient())
+                {
+                    StreamReader reader = new StreamReader(client.GetStream());
+                    StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true };
+                    writer.Write("220 localhost\r\n");
+                    reader.ReadLine();
+                    writer.Write("250-localhost\r\n250-STARTTLS\r\n250 AUTH LOGIN PLAIN\r\n");
+                    command = reader.ReadLine();
+                    writer.Write("454 TLS not available\r\n");
+                }
+            });
+            server.Start();
+            try
+            {
+                new MonitorService(configuration).runRound();
+            }
+            finally
+            {
+                server.Join(5000);
+                smtp.Stop();
+            }
+
+            Assert.Equal("STARTTLS", command);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace StreamGuard1.model.configuration
                         break;
 
                     case "htmlResultsHttpServerPort":
-                        this.httpServerPort = Convert.ToInt16(node.InnerText);
+                        this.httpServerPort = Convert.ToInt32(node.InnerText);
                         break;
 
                     case "htmlResultsOverrideCssUrl":

@@ -39,20 +39,20 @@ namespace StreamGuard1.service.util
         {
 			Int32 start = 0, end = 0;
 			ArrayList results = new ArrayList();
+            Socket sock = null;
 
             try
             {
                 // Raw ICMP sockets usually need administrator rights on Windows, otherwise
                 // construction throws.
-                Socket sock = new Socket(
+                sock = new Socket(
                     AddressFamily.InterNetwork,
                     SocketType.Raw,
                     ProtocolType.Icmp);
                 EndPoint ep = new IPEndPoint(address, 0);
-                IPHostEntry local = Dns.GetHostEntry(Dns.GetHostName());
-                // ReceiveFrom needs an endpoint to fill in; the first local address only seeds it
-                // and is overwritten by the sender.
-                EndPoint fromep = new IPEndPoint(local.AddressList[0], 0);
+                // ReceiveFrom needs an endpoint of the socket's address family to fill in; it is
+                // overwritten by the sender.
+                EndPoint fromep = new IPEndPoint(IPAddress.Any, 0);
 
                 int size = 0;
                 NetworkIcmpPacket packet = new NetworkIcmpPacket();
@@ -135,12 +135,17 @@ namespace StreamGuard1.service.util
                     // empty list.
                     results.Add((int)(end));                   
                 }
-
-                sock.Close();
             }
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                if (sock != null)
+                {
+                    sock.Close();
+                }
             }
             
 			return results;

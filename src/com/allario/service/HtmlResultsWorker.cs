@@ -149,7 +149,7 @@ namespace com.allario.service
                 // close connection
                 try
                 {
-                    if (socket != null && socket.Connected == true)
+                    if (socket != null)
                     {
                         socket.Close();
                         socket = null;
