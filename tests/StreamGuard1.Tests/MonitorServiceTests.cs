@@ -25,6 +25,17 @@ namespace StreamGuard1.Tests
             return port;
         }
 
+        // the shipped configuration with News' mms stream alone, on 127.0.0.1:port, tested without delay
+        private static Configuration newsMmsOn(int port)
+        {
+            Configuration configuration = ConfigurationTests.shipped();
+            configuration.GeneralSettings.TestDuration = 0;
+            configuration.StreamSettings.getServer("Local").ServerFqdn = "127.0.0.1:" + port;
+            configuration.StreamSettings.deleteChannel("Sports");
+            configuration.StreamSettings.getChannel("News").getProtocol("http").ProtocolEnabled = false;
+            return configuration;
+        }
+
         [Fact]
         public void ARoundRecordsOkAndErrAndLogsTheIncident()
         {
@@ -81,12 +92,8 @@ namespace StreamGuard1.Tests
         [Fact]
         public void AlertsGoToEnabledContactsOnDownAndRecovery()
         {
-            Configuration configuration = ConfigurationTests.shipped();
-            configuration.GeneralSettings.TestDuration = 0;
             int port = freePort();
-            configuration.StreamSettings.getServer("Local").ServerFqdn = "127.0.0.1:" + port;
-            configuration.StreamSettings.deleteChannel("Sports");
-            configuration.StreamSettings.getChannel("News").getProtocol("http").ProtocolEnabled = false;
+            Configuration configuration = newsMmsOn(port);
             Contact disabled = new Contact();
             disabled.ContactEmailAddress = "disabled@localhost";
             configuration.AlertSettings.ContactList.Add(disabled);
@@ -141,11 +148,7 @@ namespace StreamGuard1.Tests
         [Fact]
         public void SmtpAuthStartsTlsBeforeSendingTheCredentials()
         {
-            Configuration configuration = ConfigurationTests.shipped();
-            configuration.GeneralSettings.TestDuration = 0;
-            configuration.StreamSettings.getServer("Local").ServerFqdn = "127.0.0.1:" + freePort();
-            configuration.StreamSettings.deleteChannel("Sports");
-            configuration.StreamSettings.getChannel("News").getProtocol("http").ProtocolEnabled = false;
+            Configuration configuration = newsMmsOn(freePort());
             configuration.AlertSettings.SmtpUsername = "operator";
             configuration.AlertSettings.SmtpPassword = "secret";
             TcpListener smtp = new TcpListener(IPAddress.Loopback, 25);
