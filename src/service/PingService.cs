@@ -71,16 +71,15 @@ namespace StreamGuard1.service
         /// Otherwise it means a portion of it failed.
         /// This is used to show on the screen as warning level.
         /// </summary>
-        /// <param name="arrayList"></param>
+        /// <param name="sanityChecks"></param>
         /// <returns></returns>
-        public double getScore(ArrayList arrayList)
+        public double getScore(ArrayList sanityChecks)
         {
             //Count total number of unit tests that passed.
             int unitTestsPassed = 0;
-            for (int i = 0; i < arrayList.Count; i++)
+            for (int i = 0; i < sanityChecks.Count; i++)
             {
-                // arrayList is just some arbitrary arrangement of information
-                SanityCheck sanityCheck = (SanityCheck)arrayList[i];
+                SanityCheck sanityCheck = (SanityCheck)sanityChecks[i];
                 if (sanityCheck.Pass)
                 {
                     unitTestsPassed++;
@@ -90,7 +89,7 @@ namespace StreamGuard1.service
             // casting as doubles so we can do floating point division.
             // we need floating point division for the percentage we are trying to determine.
             double passed = (double)unitTestsPassed;
-            double totalTests = (double) arrayList.Count;
+            double totalTests = (double) sanityChecks.Count;
 
             return Convert.ToDouble(passed / totalTests) * 100d;
         }

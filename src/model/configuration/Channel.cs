@@ -26,22 +26,22 @@ namespace StreamGuard1.model.configuration
 				{
 					// Unknown elements are skipped; if no protocols element appears, Protocols
 					// stays null.
-					XmlNode bigNode = xmlNodeList[i];
-					switch(bigNode.Name)
+					XmlNode node = xmlNodeList[i];
+					switch(node.Name)
 					{
 						case XmlConstants.CHANNEL_NAME:
-							this.channelName = bigNode.InnerText;
+							this.channelName = node.InnerText;
 							break;
 						case XmlConstants.CHANNEL_URI:
-							this.channelUri = bigNode.InnerText;
+							this.channelUri = node.InnerText;
 							break;
 						case XmlConstants.PROTOCOLS:
 							this.protocols = new ArrayList();
-							for(int j=0; j<bigNode.ChildNodes.Count; j++)
+							for(int j=0; j<node.ChildNodes.Count; j++)
 							{
 								// The child element name becomes the protocol type; only exact "Y"
 								// enables it.
-								Protocol p = new Protocol(bigNode.ChildNodes[j].Name, (bigNode.ChildNodes[j].InnerText.Equals(XmlConstants.YES) ? true : false));
+								Protocol p = new Protocol(node.ChildNodes[j].Name, (node.ChildNodes[j].InnerText.Equals(XmlConstants.YES) ? true : false));
 								// The back-reference lets a protocol reach its channel.
 								p.Owner = this;
 								this.protocols.Add(p);
@@ -53,18 +53,18 @@ namespace StreamGuard1.model.configuration
 	
 			public XmlNode toXml(XmlDocument xmlDocument)
 			{
-				XmlNode xmlNode0 = xmlDocument.CreateElement(XmlConstants.CHANNEL);
+				XmlNode channelNode = xmlDocument.CreateElement(XmlConstants.CHANNEL);
 				// Element order on save is name, URI, then protocols.
-				xmlNode0.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.CHANNEL_NAME, this.channelName));
-				xmlNode0.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.CHANNEL_URI, this.channelUri));
-				XmlNode xmlNode1 = xmlDocument.CreateElement(XmlConstants.PROTOCOLS);
-				xmlNode0.AppendChild(xmlNode1);
+				channelNode.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.CHANNEL_NAME, this.channelName));
+				channelNode.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.CHANNEL_URI, this.channelUri));
+				XmlNode protocolsNode = xmlDocument.CreateElement(XmlConstants.PROTOCOLS);
+				channelNode.AppendChild(protocolsNode);
 				for(int i=0;i<this.protocols.Count;i++)
 				{
 					Protocol protocol = (Protocol)this.protocols[i];
-					xmlNode1.AppendChild(protocol.toXmlDocument(xmlDocument));
+					protocolsNode.AppendChild(protocol.toXmlDocument(xmlDocument));
 				}
-				return xmlNode0;
+				return channelNode;
 			}
 
 			/**

@@ -66,18 +66,18 @@ namespace StreamGuard1.model.configuration
 
 		public XmlNode toXml(XmlDocument xmlDocument)
 		{
-			XmlNode xmlNode0 = xmlDocument.CreateElement(XmlConstants.NETWORK_CHECK_SETTINGS);
-			xmlNode0.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.NETWORK_CHECK_ENABLED, networkCheckEnabled));
-			xmlNode0.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.PING_INTERVAL, this.pingInterval));
-			xmlNode0.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.MINIMUM_HEALTH_SCORE, this.minimumHealthScore));
-			XmlNode xmlNode1 = xmlDocument.CreateElement(XmlConstants.HOSTS);
-			xmlNode0.AppendChild(xmlNode1);
+			XmlNode networkCheckSettingsNode = xmlDocument.CreateElement(XmlConstants.NETWORK_CHECK_SETTINGS);
+			networkCheckSettingsNode.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.NETWORK_CHECK_ENABLED, networkCheckEnabled));
+			networkCheckSettingsNode.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.PING_INTERVAL, this.pingInterval));
+			networkCheckSettingsNode.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.MINIMUM_HEALTH_SCORE, this.minimumHealthScore));
+			XmlNode hostsNode = xmlDocument.CreateElement(XmlConstants.HOSTS);
+			networkCheckSettingsNode.AppendChild(hostsNode);
 			// Hosts are written in list order; each entry must be a String or the cast fails.
 			for(int i=0;i<this.hostList.Count;i++)
 			{
-				xmlNode1.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.HOST, (String)this.hostList[i]));
+				hostsNode.AppendChild(this.createLeafNode(xmlDocument, XmlConstants.HOST, (String)this.hostList[i]));
 			}
-			return xmlNode0;
+			return networkCheckSettingsNode;
 		}
 
 		public bool NetworkCheckEnabled

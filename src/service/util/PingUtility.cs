@@ -37,7 +37,7 @@ namespace StreamGuard1.service.util
 		/// <param name="iterations">How many times to ping</param>
         public static ArrayList getPingTimes(IPAddress address, Int32 iterations)
         {
-			Int32 start = 0, end = 0;
+			Int32 start = 0, elapsed = 0;
 			ArrayList results = new ArrayList();
             Socket sock = null;
 
@@ -102,7 +102,7 @@ namespace StreamGuard1.service.util
                     UInt16 checkSum;
                     checkSum = checksum(UIntArray, nBase);
 
-                    /* Update the checksum member of icmp_pkt. */
+                    /* Update the checksum member of the packet. */
                     packet.CheckSum = checkSum;
 
                     /* Reconstruct the packet that will be sent.  This time the */
@@ -129,11 +129,11 @@ namespace StreamGuard1.service.util
                     // reply to this request.
                     int nRead = sock.ReceiveFrom(recvBuf, 256, SocketFlags.None, ref fromep);
 
-                    end = Environment.TickCount - start;
+                    elapsed = Environment.TickCount - start;
 
                     // One entry per iteration in milliseconds; zero or negative iterations give an
                     // empty list.
-                    results.Add((int)(end));                   
+                    results.Add((int)(elapsed));                   
                 }
             }
             catch (Exception e)
