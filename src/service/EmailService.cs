@@ -40,9 +40,7 @@ namespace StreamGuard1.service
 
         public void notifyBroadcastStreamDown(Configuration configuration, MediaPlayer mediaPlayer, Hashtable lastNotificationStreamServer)
         {
-            TimeSpan ts = new TimeSpan(0);
-            
-            ts = DateTime.Now - (DateTime) lastNotificationStreamServer[mediaPlayer.JobItem.ServerName];
+            TimeSpan ts = DateTime.Now - (DateTime) lastNotificationStreamServer[mediaPlayer.JobItem.ServerName];
             LogService.logInfo("Last notification on server " + mediaPlayer.JobItem.ServerName + " : " + ((DateTime)lastNotificationStreamServer[mediaPlayer.JobItem.ServerName]).ToString() + ". Which was " + ts.TotalSeconds + " seconds ago.");
             if (ts.TotalSeconds > (configuration.AlertSettings.MinimumIntervalNotification * 60))
             {
@@ -125,7 +123,7 @@ namespace StreamGuard1.service
                     {
                         System.Net.NetworkCredential credential = new System.Net.NetworkCredential(smtpUsername, smtpPassword);
                         client.UseDefaultCredentials = false;
-                        client.Credentials = credential; ;
+                        client.Credentials = credential;
                         client.EnableSsl = true;
                         LogService.logDebug("Sending alert with SMTP AUTH enabled.");
                     }

@@ -71,9 +71,6 @@ namespace StreamGuard1.service
 		//
 		public static void logStreamException(MediaPlayer mediaPlayer)
 		{
-			// The player is read here but not used in the message.
-			var player = mediaPlayer.Player;
-
 			// Each incident line records the URL, server and channel of the failing job, so a
 			// failed stream can be traced to its configuration entry.
 			logIncidentFile.Error("Error experienced with streaming from (" + mediaPlayer.JobItem.Url + ").  Server: " + mediaPlayer.JobItem.ServerName + ". Channel: " + mediaPlayer.JobItem.ChannelName);

@@ -86,12 +86,12 @@ namespace StreamGuard1.service
                 }
             }
 
-            // casting as doubles so we can do floating point division.
+            // held as doubles so the division is floating point.
             // we need floating point division for the percentage we are trying to determine.
-            double passed = (double)unitTestsPassed;
-            double totalTests = (double) sanityChecks.Count;
+            double passed = unitTestsPassed;
+            double totalTests = sanityChecks.Count;
 
-            return Convert.ToDouble(passed / totalTests) * 100d;
+            return passed / totalTests * 100d;
         }
     }
 }

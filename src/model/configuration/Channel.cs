@@ -41,7 +41,7 @@ namespace StreamGuard1.model.configuration
 							{
 								// The child element name becomes the protocol type; only exact "Y"
 								// enables it.
-								Protocol p = new Protocol(node.ChildNodes[j].Name, (node.ChildNodes[j].InnerText.Equals(XmlConstants.YES) ? true : false));
+								Protocol p = new Protocol(node.ChildNodes[j].Name, node.ChildNodes[j].InnerText.Equals(XmlConstants.YES));
 								// The back-reference lets a protocol reach its channel.
 								p.Owner = this;
 								this.protocols.Add(p);

@@ -30,7 +30,7 @@ namespace StreamGuard1.model.configuration
 
         public StreamSettings()
         {
-            streamServers = new System.Collections.ArrayList(); ;
+            streamServers = new System.Collections.ArrayList();
         }
 
         public StreamSettings(XmlNodeList xmlNodeList)

@@ -62,9 +62,9 @@ namespace StreamGuard1.service.util
                     packet.SubCode = 0;
                     // The checksum must be zero while it is computed, then the packet is
                     // serialized again with the real value.
-                    packet.CheckSum = UInt16.Parse("0");
-                    packet.Identifier = UInt16.Parse("45");
-                    packet.SequenceNumber = UInt16.Parse("0");
+                    packet.CheckSum = 0;
+                    packet.Identifier = 45;
+                    packet.SequenceNumber = 0;
                     int pingData = 32;
 
                     packet.Data = new Byte[pingData];
@@ -77,8 +77,7 @@ namespace StreamGuard1.service.util
                     /* Create an array of bytes to house the serialized packet. */
                     Byte[] bArray = new byte[size];
 
-                    int bResult = 0;
-                    bResult = Serialize(packet, 
+                    int bResult = Serialize(packet, 
                                         bArray,
                                         size, 
                                         pingData);
@@ -99,8 +98,7 @@ namespace StreamGuard1.service.util
                     }
 
                     /* Obtain the checksum of the entire packet. */
-                    UInt16 checkSum;
-                    checkSum = checksum(UIntArray, nBase);
+                    UInt16 checkSum = checksum(UIntArray, nBase);
 
                     /* Update the checksum member of the packet. */
                     packet.CheckSum = checkSum;
@@ -127,18 +125,14 @@ namespace StreamGuard1.service.util
                     Byte[] recvBuf = new Byte[256];
                     // A raw socket may receive any ICMP packet arriving at the host, not only the
                     // reply to this request.
-                    int nRead = sock.ReceiveFrom(recvBuf, 256, SocketFlags.None, ref fromep);
+                    sock.ReceiveFrom(recvBuf, 256, SocketFlags.None, ref fromep);
 
                     elapsed = Environment.TickCount - start;
 
                     // One entry per iteration in milliseconds; zero or negative iterations give an
                     // empty list.
-                    results.Add((int)(elapsed));                   
+                    results.Add(elapsed);                   
                 }
-            }
-            catch (Exception e)
-            {
-                throw e;
             }
             finally
             {
@@ -222,8 +216,7 @@ namespace StreamGuard1.service.util
 
             while (size > 0)
             {
-                UInt16 val = buffer[buff];
-                cksum += Convert.ToInt32(buffer[buff]);
+                cksum += buffer[buff];
                 buff++;
                 size--;
             }
@@ -243,17 +236,7 @@ namespace StreamGuard1.service.util
         /// </summary>
         public static IPAddress[] nameServerLookup(String fqdn)
         {
-            ArrayList results = new ArrayList();
-            IPHostEntry result = null;
-            try
-            {
-                result = Dns.GetHostEntry(fqdn);
-
-            }
-            catch (Exception e)
-            {
-                throw e;
-            }
+            IPHostEntry result = Dns.GetHostEntry(fqdn);
 
             return result.AddressList;
 
